@@ -40,7 +40,7 @@ public class GameOver : MonoBehaviour
 
         if (PlayerPrefs.GetString("GameOver").Contains("LevelComplete"))
         {
-            if (PlayerPrefs.GetInt("LevelID") == PlayerPrefs.GetInt("UnlockedLevel"))
+            if (PlayerPrefs.GetInt("LevelID") == PlayerPrefs.GetInt("UnlockedLevel") && PlayerPrefs.GetInt("UnlockedLevel") < 10)
             {
                 PlayerPrefs.SetInt("UnlockedLevel", (PlayerPrefs.GetInt("UnlockedLevel") + 1));
             }

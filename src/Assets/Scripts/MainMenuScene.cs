@@ -58,6 +58,7 @@ public class MainMenuScene : MonoBehaviour
     public void RateUsPressed()
     {
         audiosource.PlayOneShot(clickSound);
+        AGameUtils.rateUsLink();
     }
 
     
