@@ -182,6 +182,7 @@ public class GameTests
         Assert.Equal(0, Time.timeScale);
         Play("click mainMenuBtnOnClick");
         Assert.Equal("MainMenuScene", Scene);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]

@@ -81,6 +81,7 @@ public class GamePlayController : MonoBehaviour
     public void mainMenuBtnOnClick()
     {
         audiosource.PlayOneShot(clickSound);
+        Time.timeScale = 1;
         Application.LoadLevel("MainMenuScene");
     }
 
