@@ -14,7 +14,7 @@ public class CarSelection : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        audioSource = (AudioSource)Camera.main.gameObject.transform.GetComponent<AudioSource>();
+        audioSource = Camera.main.gameObject.transform.GetComponent<AudioSource>();
         SetDefaultCar();
         GameObject.FindGameObjectWithTag("ads_obj").SendMessage("start_ad");
     }

@@ -24,7 +24,7 @@ public class GameOver : MonoBehaviour
 	{
 	    GameObject.FindGameObjectWithTag("ads_obj").SendMessage("start_ad");
         loadingImage.gameObject.SetActive(false);
-	    audiosource = (AudioSource)Camera.main.gameObject.transform.GetComponent<AudioSource>();
+	    audiosource = Camera.main.gameObject.transform.GetComponent<AudioSource>();
 	    GameStatus();
 	}
 

@@ -19,7 +19,7 @@ public class GamePlayController : MonoBehaviour
     // Use this for initialization
     void Start ()
 	{
-	    audiosource = (AudioSource)Camera.main.gameObject.transform.GetComponent<AudioSource>();
+	    audiosource = Camera.main.gameObject.transform.GetComponent<AudioSource>();
          gameObjectiveDialog.SetActive(true);
 	    okBtn.SetActive(false);
         pauseGameDialogueBg.SetActive(false);

@@ -15,7 +15,7 @@ public class LevelSelectionScene : MonoBehaviour
 	void Start ()
     {
         lockImage.SetActive(false);
-        audioSource = (AudioSource)Camera.main.gameObject.transform.GetComponent<AudioSource>();
+        audioSource = Camera.main.gameObject.transform.GetComponent<AudioSource>();
         SetDefaultLevel();
     }
 

@@ -16,7 +16,7 @@ public class MainMenuScene : MonoBehaviour
     void Start () {
 	    loadingImage.gameObject.SetActive(false);
 	    exitDialogue.gameObject.SetActive(false);
-	    audiosource = (AudioSource)Camera.main.gameObject.transform.GetComponent<AudioSource>();
+	    audiosource = Camera.main.gameObject.transform.GetComponent<AudioSource>();
     }
 
     // Update is called once per frame
