@@ -18,12 +18,6 @@ public class Objectives : MonoBehaviour
 
     static int parkingPointsCounter;
     int lifeCounter;
-    public Objectives()
-    {
-        
-    }
-
-   
 
     // Use this for initialization
     void Start () {

@@ -9,10 +9,6 @@ public class PathFinding : MonoBehaviour
 
     Vector3 targetPosition;
 
-    public PathFinding()
-    {
-    }
-
     // Use this for initialization
     void Start ()
 	{
