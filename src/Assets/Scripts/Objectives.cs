@@ -104,10 +104,10 @@ public class Objectives : MonoBehaviour
 
     }
 
-    void OnCollisionEnter(Collision collider)
+    void OnCollisionEnter(Collision collision)
     {
-        Debug.Log(collider.gameObject.tag);
-        if (collider.gameObject.tag == "Untagged")
+        Debug.Log(collision.gameObject.tag);
+        if (collision.gameObject.tag == "Untagged")
         {
             if (lifeCounter < heartLife.Length)
             {
